@@ -1,0 +1,9 @@
+using System;
+
+namespace EncoreLite.DAL
+{
+  public static class CurrentIdentifier
+  {
+    public static Guid InteractionGuid { get; set; } 
+  }
+}
