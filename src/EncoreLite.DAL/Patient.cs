@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Reflection;
 using System.Linq;
 using Encore.DataContainers;
-using Encore.DataContainers.Device;
 using Encore.DataContainers.Prescription;
 using Encore.Exception;
 using Encore.Logger;

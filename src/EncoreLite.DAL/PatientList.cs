@@ -5,7 +5,6 @@ using System.Reflection;
 using Encore.Logger;
 using EncoreLite.DataContainers;
 using EncoreLite.Infrastructure;
-using EncoreLite.Infrastructure.NonUI;
 
 namespace EncoreLite.DAL
 {

@@ -1,0 +1,11 @@
+namespace Encore.Encryption
+{
+    /// <summary>
+    /// The algorithms the Decryptor supports.
+    /// </summary>
+    public enum EncryptionAlgorithm
+    {
+        DES,
+        TripleDES
+    }
+}

@@ -1,0 +1,10 @@
+namespace Encore.PatientDeviceMessage.Contract
+{
+    /// <summary>
+    /// The kinds of patient message.
+    /// </summary>
+    public enum MessageType
+    {
+        Canned
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+
+namespace EncoreLite.DataContainers.ListManagement
+{
+    /// <summary>
+    /// A humidifier in the clinic's humidifier list.
+    /// </summary>
+    [Serializable]
+    public class HumidifierData
+    {
+        /// <summary>
+        /// Gets or sets the equipment GUID.
+        /// </summary>
+        public Guid EquipmentGuid { get; set; }
+
+        /// <summary>
+        /// Gets or sets the description in the user's language.
+        /// </summary>
+        public string Description { get; set; }
+
+        /// <summary>
+        /// Gets or sets the position in the list.
+        /// </summary>
+        public int SortOrder { get; set; }
+    }
+}
