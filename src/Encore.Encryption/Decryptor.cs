@@ -4,8 +4,8 @@ using System.Security.Cryptography;
 namespace Encore.Encryption
 {
     /// <summary>
-    /// Decrypts CBC, PKCS7-padded data. Both algorithms run through TripleDES: an 8-byte key K is taken
-    /// as K|K|K, which is exactly DES with K (and lets .NET accept the weak keys the master files use).
+    /// Decrypts CBC, PKCS7-padded data (TripleDES's defaults). Both algorithms run through TripleDES:
+    /// an 8-byte key K is taken as K|K|K, which is exactly DES with K.
     /// </summary>
     public class Decryptor
     {
@@ -39,10 +39,11 @@ namespace Encore.Encryption
                 }
             }
 
+            // CreateDecryptor takes the key as given; the Key property would refuse K|K|K as weak.
             using (var tripleDes = TripleDES.Create())
+            using (var decryptor = tripleDes.CreateDecryptor(tripleKey, IV))
             {
-                tripleDes.Key = tripleKey;
-                return tripleDes.DecryptCbc(data, IV, PaddingMode.PKCS7);
+                return decryptor.TransformFinalBlock(data, 0, data.Length);
             }
         }
     }
