@@ -471,7 +471,7 @@ namespace EncoreLite.DAL
 							// Try to load as a download
 							DownloadInteraction downloadInteraction = new DownloadInteraction(Data.Guid, interactionGuid);
 							downloadInteraction.Load();
-							if (downloadInteraction.UploadStatus == DeviceDataUploadStatus.Successful || downloadInteraction.UploadStatus == DeviceDataUploadStatus.PartialSuccess)
+							if (downloadInteraction.UploadStatus == DeviceDataUploadStatus.PhaseData || downloadInteraction.UploadStatus == DeviceDataUploadStatus.Complete)
 							{
 								downloadInteraction.Save();
 							}
@@ -597,7 +597,7 @@ namespace EncoreLite.DAL
 					{
 						DownloadInteraction downloadInteraction = new DownloadInteraction(Data.Guid, interactionSummary.InteractionGuid);
 						downloadInteraction.Load();
-						if (downloadInteraction.UploadStatus == DeviceDataUploadStatus.Successful || downloadInteraction.UploadStatus == DeviceDataUploadStatus.PartialSuccess)
+						if (downloadInteraction.UploadStatus == DeviceDataUploadStatus.PhaseData || downloadInteraction.UploadStatus == DeviceDataUploadStatus.Complete)
 						{
 							// Reset the start and end dates to valid values
 							deviceDownloadSummary.RawTherapyStartDate = downloadInteraction.Data.RawTherapyStartDate;
