@@ -17,6 +17,7 @@ namespace EncoreLite.DAL.Tests
         internal static void UseTemporaryDataFolder()
         {
             Utilities.DataFolderPath = Path.Combine(Path.GetTempPath(), "EncoreLiteTests", Guid.NewGuid().ToString());
+            Directory.CreateDirectory(Utilities.DataFolderPath);
         }
     }
 }
