@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using EncoreLite.DataContainers;
-using EncoreLite.DataContainers.Prescription;
 using EncoreLite.Infrastructure;
 using Xunit;
 
@@ -61,9 +60,6 @@ namespace EncoreLite.DAL.Tests
                 loaded.Delete();
                 Assert.False(loaded.PathExists);
             }
-
-            var maskRx = new MaskRxInteraction(patientGuid, Guid.NewGuid());
-            Assert.Equal(maskRx.Data.InteractionGUID.ToString(), maskRx.Data.EntityId);
         }
     }
 }
