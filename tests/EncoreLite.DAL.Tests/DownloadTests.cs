@@ -21,7 +21,7 @@ namespace EncoreLite.DAL.Tests
         [Fact]
         public void LoadReadsTheSerializedPTDAndItsChannels()
         {
-            Guid patientGuid = AddPatient(), interactionGuid = Guid.NewGuid();
+            Guid patientGuid = PatientTests.AddPatient("Down", "Load"), interactionGuid = Guid.NewGuid();
             WritePTDFolder(patientGuid, interactionGuid);
 
             var download = new DownloadInteraction(patientGuid, interactionGuid);
@@ -37,7 +37,7 @@ namespace EncoreLite.DAL.Tests
         [Fact]
         public void SaveListsTheDownloadOnThePatient()
         {
-            Guid patientGuid = AddPatient(), interactionGuid = Guid.NewGuid();
+            Guid patientGuid = PatientTests.AddPatient("Down", "Load"), interactionGuid = Guid.NewGuid();
             WritePTDFolder(patientGuid, interactionGuid);
             var download = new DownloadInteraction(patientGuid, interactionGuid);
             download.Load();
@@ -58,7 +58,7 @@ namespace EncoreLite.DAL.Tests
         [InlineData("FlashCard/card.bin")]
         public void LoadReadsACardImageOrFlashCardThroughTheCardReader(string cardFile)
         {
-            Guid patientGuid = AddPatient(), interactionGuid = Guid.NewGuid();
+            Guid patientGuid = PatientTests.AddPatient("Down", "Load"), interactionGuid = Guid.NewGuid();
             string fileName = Path.Combine(InteractionFolder(patientGuid, interactionGuid), cardFile);
             Directory.CreateDirectory(Path.GetDirectoryName(fileName));
             File.WriteAllBytes(fileName, GZip(Serialize(NewPTD())));
@@ -74,7 +74,7 @@ namespace EncoreLite.DAL.Tests
         [Fact]
         public void LoadOfAFolderWithoutDataEndsWithNoData()
         {
-            Guid patientGuid = AddPatient(), interactionGuid = Guid.NewGuid();
+            Guid patientGuid = PatientTests.AddPatient("Down", "Load"), interactionGuid = Guid.NewGuid();
             InteractionFolder(patientGuid, interactionGuid);
 
             var download = new DownloadInteraction(patientGuid, interactionGuid);
@@ -87,7 +87,7 @@ namespace EncoreLite.DAL.Tests
         [Fact]
         public void PatientLoadListsADownloadFolderMissingFromItsList()
         {
-            Guid patientGuid = AddPatient(), interactionGuid = Guid.NewGuid();
+            Guid patientGuid = PatientTests.AddPatient("Down", "Load"), interactionGuid = Guid.NewGuid();
             WritePTDFolder(patientGuid, interactionGuid);
 
             new Patient(patientGuid).Load();
@@ -100,7 +100,7 @@ namespace EncoreLite.DAL.Tests
         [Fact]
         public void PatientLoadRepairsBadDownloadDatesAndDropsUnreadableDownloads()
         {
-            Guid patientGuid = AddPatient(), goodGuid = Guid.NewGuid(), badGuid = Guid.NewGuid();
+            Guid patientGuid = PatientTests.AddPatient("Down", "Load"), goodGuid = Guid.NewGuid(), badGuid = Guid.NewGuid();
             var patient = new Patient(patientGuid);
             patient.Load();
             WritePTDFolder(patientGuid, goodGuid);
@@ -114,13 +114,6 @@ namespace EncoreLite.DAL.Tests
 
             Assert.Equal(Start, Assert.Single(reloaded.GetDownloads(Start, End)).RawTherapyStartDate);
             Assert.False(reloaded.Data.Interactions.ContainsKey(badGuid));
-        }
-
-        private static Guid AddPatient()
-        {
-            var guid = Guid.NewGuid();
-            PatientList.Factory().AddPatient(new EncoreLite.DataContainers.PatientDemographics { FirstName = "Down", LastName = "Load" }, guid);
-            return guid;
         }
 
         private static void AssertSummaryOfPTD(DownloadInteraction download)
