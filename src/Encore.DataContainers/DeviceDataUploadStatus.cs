@@ -8,8 +8,6 @@ namespace Encore.DataContainers
         NoData,
         PhaseData,
         Complete,
-        Successful,
-        PartialSuccess,
         Fail
     }
 }

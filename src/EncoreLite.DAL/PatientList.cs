@@ -93,7 +93,7 @@ namespace EncoreLite.DAL
 			bool needSave = false;
 
 			needSave = needSave || MakeSureAllPatientDirectoriesInList();
-			needSave = needSave || MakeSureAllPatientsHaveDirectory();
+			needSave = MakeSureAllPatientsHaveDirectory() || needSave;
 
 			if (needSave)
 			{

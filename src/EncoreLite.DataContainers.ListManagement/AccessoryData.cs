@@ -3,7 +3,7 @@ using System;
 namespace EncoreLite.DataContainers.ListManagement
 {
     /// <summary>
-    /// A accessory in the clinic's accessory list.
+    /// An accessory in the clinic's accessory list.
     /// </summary>
     [Serializable]
     public class AccessoryData

@@ -3,7 +3,7 @@ using System;
 namespace EncoreLite.DataContainers.Prescription
 {
     /// <summary>
-    /// A accessory prescription.
+    /// An accessory prescription.
     /// </summary>
     [Serializable]
     public class AccessoryPrescriptionData : InteractionBaseDT

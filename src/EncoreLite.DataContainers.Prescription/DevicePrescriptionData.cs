@@ -11,7 +11,7 @@ namespace EncoreLite.DataContainers.Prescription
         /// <summary>
         /// Gets or sets the serial number of the device.
         /// </summary>
-        public string SerialNumber { get; set; }
+        public string SerialNumber { get; set; } = string.Empty;
 
         /// <summary>
         /// Gets or sets the date the device was issued.

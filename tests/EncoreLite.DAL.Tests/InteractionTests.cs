@@ -26,6 +26,14 @@ namespace EncoreLite.DAL.Tests
 
             PatientTests.SaveDeviceRx(patientGuid, "cd-" + patientGuid, issued.AddDays(30));
             Assert.Equal(("cd-" + patientGuid).ToUpper(), patient.GetLastDeviceSN());
+
+            var noSerial = new Patient(PatientTests.AddPatient("No", "Serial"));
+            var unnumbered = new DeviceRxInteraction(noSerial.Data.Guid, Guid.NewGuid());
+            unnumbered.Data.DateIssued = issued;
+            unnumbered.Save();
+            noSerial.Load();
+            Assert.True(noSerial.Data.Interactions.ContainsKey(unnumbered.Data.InteractionGUID));
+            Assert.Equal(string.Empty, noSerial.GetLastDeviceSN());
         }
 
         [Fact]

@@ -60,13 +60,11 @@ namespace EncoreLite.DAL.Tests
             var unlisted = new Patient(Guid.NewGuid());
             unlisted.Data.Demographics.FirstName = "Unlisted";
             unlisted.Save();
+            Guid gone = AddPatient("Gone", "Away");
+            Directory.Delete(Path.Combine(Utilities.DataFolderPath, gone.ToString()), true);
 
             patientList.Load();
             Assert.Equal(", Unlisted", patientList.Patients[unlisted.Data.Guid].Name);
-
-            Guid gone = AddPatient("Gone", "Away");
-            Directory.Delete(Path.Combine(Utilities.DataFolderPath, gone.ToString()), true);
-            patientList.Load();
             Assert.False(patientList.Patients.ContainsKey(gone));
         }
 
