@@ -35,7 +35,6 @@ namespace Encore.MediaController.Common
             }
             catch (System.Exception)
             {
-                ptd = null;
                 return DeviceDataUploadStatus.Fail;
             }
         }

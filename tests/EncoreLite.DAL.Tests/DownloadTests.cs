@@ -143,7 +143,7 @@ namespace EncoreLite.DAL.Tests
         /// Writes a download folder as the program saves it: the PTD without channels, the channel list
         /// naming an oximetry channel file and a channel file that is missing.
         /// </summary>
-        private static string WritePTDFolder(Guid patientGuid, Guid interactionGuid)
+        private static void WritePTDFolder(Guid patientGuid, Guid interactionGuid)
         {
             string folder = InteractionFolder(patientGuid, interactionGuid);
             var ptd = NewPTD();
@@ -157,7 +157,6 @@ namespace EncoreLite.DAL.Tests
             channelList.Channels.Add(oximetryGuid, 0);
             channelList.Channels.Add(Guid.NewGuid(), 1);
             File.WriteAllBytes(Path.Combine(folder, "Download.PTD.Channels.bin"), Serialize(channelList));
-            return folder;
         }
 
         private static string InteractionFolder(Guid patientGuid, Guid interactionGuid)
