@@ -32,7 +32,7 @@ namespace Encore.DAL.Serialization
         {
             using (var stream = new MemoryStream(data.SerializedData))
             {
-                return new BinaryFormatter().Deserialize(stream);
+                return new BinaryFormatter { Binder = new EncoreTypeBinder() }.Deserialize(stream);
             }
         }
     }

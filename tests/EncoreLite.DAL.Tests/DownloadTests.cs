@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Encore.DataContainers;
 using EncoreLite.DataContainers;
@@ -82,6 +83,17 @@ namespace EncoreLite.DAL.Tests
 
             Assert.Equal(DeviceDataUploadStatus.NoData, download.UploadStatus);
             Assert.Null(download.PTD);
+        }
+
+        [Fact]
+        public void LoadRefusesStoredDataOfAnotherType()
+        {
+            Guid patientGuid = PatientTests.AddPatient("Down", "Load"), innerGuid = Guid.NewGuid(), outerGuid = Guid.NewGuid();
+            WriteVersioned(Path.Combine(InteractionFolder(patientGuid, innerGuid), "Download.PTD.bin"), new Version(1, 2));
+            File.WriteAllBytes(Path.Combine(InteractionFolder(patientGuid, outerGuid), "Download.PTD.bin"), Serialize(new Version(1, 2)));
+
+            Assert.Throws<SerializationException>(() => new DownloadInteraction(patientGuid, innerGuid).Load());
+            Assert.Throws<SerializationException>(() => new DownloadInteraction(patientGuid, outerGuid).Load());
         }
 
         [Fact]

@@ -113,7 +113,7 @@ namespace EncoreLite.DAL
           {
             using (var fileStream = File.Open(FileName, FileMode.Open, FileAccess.Read))
             {
-              var binForm = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+              var binForm = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new Encore.DAL.Serialization.EncoreTypeBinder() };
 
               Data = (T)binForm.Deserialize(fileStream);
             }
@@ -128,7 +128,7 @@ namespace EncoreLite.DAL
         Log.LogError(
           string.Format(CultureInfo.CurrentCulture, "A serialization error occurred while loading {0}", FileName),
           serEx,
-          MethodBase.GetCurrentMethod().GetType());
+          MethodBase.GetCurrentMethod().DeclaringType);
 
         throw;
       }
@@ -137,7 +137,7 @@ namespace EncoreLite.DAL
         Log.LogError(
           string.Format(CultureInfo.CurrentCulture, "An error occurred while loading {0}", FileName),
           ex,
-          MethodBase.GetCurrentMethod().GetType());
+          MethodBase.GetCurrentMethod().DeclaringType);
 
         throw;
       }
@@ -159,7 +159,7 @@ namespace EncoreLite.DAL
         }
 
         // If the file already exists, the new data will overwrite the data in the existing file.
-        using (var fileStream = File.Open(FileName, FileMode.OpenOrCreate, FileAccess.ReadWrite))
+        using (var fileStream = File.Open(FileName, FileMode.Create, FileAccess.ReadWrite))
         {
           var binForm = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 
@@ -174,7 +174,7 @@ namespace EncoreLite.DAL
         Log.LogError(
           String.Format(CultureInfo.CurrentCulture, "A serialization error occurred while saving {0}", FileName),
           serEx,
-          MethodBase.GetCurrentMethod().GetType());
+          MethodBase.GetCurrentMethod().DeclaringType);
 
         throw;
       }
@@ -183,7 +183,7 @@ namespace EncoreLite.DAL
         Log.LogError(
           String.Format(CultureInfo.CurrentCulture, "An error occurred while saving {0}", FileName),
           ex,
-          MethodBase.GetCurrentMethod().GetType());
+          MethodBase.GetCurrentMethod().DeclaringType);
 
         throw;
       }
@@ -207,7 +207,7 @@ namespace EncoreLite.DAL
         Log.LogError(
           string.Format(CultureInfo.CurrentCulture, "An error occurred while deleting {0}", FileName),
           ex,
-          MethodBase.GetCurrentMethod().GetType());
+          MethodBase.GetCurrentMethod().DeclaringType);
 
         throw;
       }
@@ -234,7 +234,7 @@ namespace EncoreLite.DAL
         Log.LogError(
           string.Format(CultureInfo.CurrentCulture, "An error occurred while getting the creation date of {0}", FileName),
           ex,
-          MethodBase.GetCurrentMethod().GetType());
+          MethodBase.GetCurrentMethod().DeclaringType);
 
         throw;
       }
@@ -261,7 +261,7 @@ namespace EncoreLite.DAL
         Log.LogError(
           string.Format(CultureInfo.CurrentCulture, "An error occurred while getting the last modified date of {0}", FileName),
           ex,
-          MethodBase.GetCurrentMethod().GetType());
+          MethodBase.GetCurrentMethod().DeclaringType);
 
         throw;
       }
