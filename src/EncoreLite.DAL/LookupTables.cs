@@ -75,8 +75,8 @@ namespace EncoreLite.DAL
 
             ModeInfo mi = modeInfo.FirstOrDefault(m => m.DBID == DBID);
 
-            mode = mi.Mode;
-            modeAttribute = mi.ModeAttribute;
+            mode = mi.Mode ?? string.Empty;
+            modeAttribute = mi.ModeAttribute ?? string.Empty;
         }
 
         public static IList<String> GetUnitModesByCategory(String deviceCategory)

@@ -59,7 +59,7 @@ namespace EncoreLite.DAL
         /// <param name="issuedOnDate">issued on date</param>
         public void Add(string serialNumber, Guid patientGuid, DateTime issuedOnDate)
         {
-            serialNumber = serialNumber.ToUpper();
+            serialNumber = serialNumber?.ToUpper();
             this.RemoveForExistingAssignment(patientGuid);
             if (!string.IsNullOrEmpty(serialNumber))
             {
@@ -79,6 +79,7 @@ namespace EncoreLite.DAL
                     {
                         dictData = new List<DeviceSerialNumberUsageTrackingData>();
                         dictData.Add(trackingData);
+                        Data[serialNumber] = dictData;
                     }
                 }
                 else // Add a new entry to the dictionary

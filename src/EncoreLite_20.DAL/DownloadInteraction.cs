@@ -113,7 +113,7 @@ namespace EncoreLite.DAL
                     psd.Load();
                     tempPTD = psd.PTD;
                     tempRaw = psd.Data.SerializedData;
-                    UploadStatus = DeviceDataUploadStatus.PhaseData;
+                    UploadStatus = tempPTD != null ? DeviceDataUploadStatus.PhaseData : DeviceDataUploadStatus.Fail;
                     interactionTime = psd.GetCreationDate();
 
                     // Patch waveform channels into working PTD.

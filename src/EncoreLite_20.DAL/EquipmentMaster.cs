@@ -193,7 +193,7 @@ namespace EncoreLite.DAL
                     ci = "en";
                 }
             }
-            else
+            else if (currentCulture.Name.Length >= 2)
             {
                 ci = currentCulture.Name.Substring(0, 2).ToLower();
             }

@@ -34,6 +34,10 @@ namespace EncoreLite.DAL.Tests
             noSerial.Load();
             Assert.True(noSerial.Data.Interactions.ContainsKey(unnumbered.Data.InteractionGUID));
             Assert.Equal(string.Empty, noSerial.GetLastDeviceSN());
+
+            unnumbered.Data.SerialNumber = null;
+            unnumbered.Save();
+            Assert.Equal(string.Empty, noSerial.GetLastDeviceSN());
         }
 
         [Fact]

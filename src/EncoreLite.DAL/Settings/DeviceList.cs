@@ -93,7 +93,7 @@ namespace EncoreLite.DAL
               changesMade = true;
             }
 
-            sortOrder = Data[deviceGuid].SortOrder;
+            sortOrder = Data[deviceGuid].SortOrder + 1;
           }
         }
 

@@ -61,7 +61,7 @@ namespace EncoreLite.DAL
                 {
                     PatientMessageData patmsg = new PatientMessageData();
                     patmsg.message = _cannedMessagesList[message.Key];
-                    patmsg.CountryData = _supportedCountriesList [message.Key];
+                    patmsg.CountryData = _supportedCountriesList.TryGetValue(message.Key, out List<MessageCountryData> countryList) ? countryList : new List<MessageCountryData>();
                     messageData.Items.Add(message.Key, patmsg);
                     b_updated = true;
                 }
