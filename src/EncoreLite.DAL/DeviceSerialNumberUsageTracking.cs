@@ -105,14 +105,14 @@ namespace EncoreLite.DAL
         public void RemoveForExistingAssignment(Guid patientGuid, bool storeMapping = false)
         {
             // If any key has one or more items where the patient guid matches, remove the item from the value
-            var dictWithMachingPatient = this.Where(item =>
+            var listsWithMatchingPatient = this.Where(item =>
              item.Exists(i => i.PatientGUID == patientGuid && !string.IsNullOrEmpty(i.SerialNumber)));
-            if (dictWithMachingPatient != null && dictWithMachingPatient.Count() > 0)
+            if (listsWithMatchingPatient != null && listsWithMatchingPatient.Count() > 0)
             {
                 List<DeviceSerialNumberUsageTrackingData> toBeRemoved = new List<DeviceSerialNumberUsageTrackingData>();
-                foreach (var patientData in dictWithMachingPatient)
+                foreach (var trackingList in listsWithMatchingPatient)
                 {
-                    toBeRemoved.AddRange(patientData.Where(p => p.PatientGUID == patientGuid));
+                    toBeRemoved.AddRange(trackingList.Where(p => p.PatientGUID == patientGuid));
                 }
 
                 foreach (var trackingData in toBeRemoved)

@@ -144,33 +144,33 @@ namespace EncoreLite.DAL
 					{
 						string deviceCode = newFileName.Replace(".bin", "");
 
-						MasterDeviceData patientDevice = new MasterDeviceData();
+						MasterDeviceData masterDevice = new MasterDeviceData();
 
-						patientDevice.DeviceCode = deviceCode;
+						masterDevice.DeviceCode = deviceCode;
 
-						patientDevice.DeviceType = DeviceDefinitionUtilities.GetDeviceCategory(deviceCode).ToString();
+						masterDevice.DeviceType = DeviceDefinitionUtilities.GetDeviceCategory(deviceCode).ToString();
 
 						string[] supportedTransportTypes = DeviceDefinitionUtilities.GetSupportedTransportTypes(deviceCode);
-						foreach (string device in supportedTransportTypes)
+						foreach (string transportType in supportedTransportTypes)
 						{
-							patientDevice.SupportedTransportTypes.Add(device);
+							masterDevice.SupportedTransportTypes.Add(transportType);
 						}
 
 						string[] unitModes = DeviceDefinitionUtilities.GetUnitModes(deviceCode, "NA");
-						foreach (string device in unitModes)
+						foreach (string unitMode in unitModes)
 						{
-							patientDevice.SupportedModes.Add(device);
+							masterDevice.SupportedModes.Add(unitMode);
 						}
 
-						foreach (CountryParameter device in DeviceDefinitionUtilities.GetCountryInformation(deviceCode))
+						foreach (CountryParameter countryParameter in DeviceDefinitionUtilities.GetCountryInformation(deviceCode))
 						{
 							DeviceCountryData deviceCountryData = new DeviceCountryData();
-							deviceCountryData.Supported = device.Supported;
-							deviceCountryData.CountryCode = device.CountryCode;
-							patientDevice.CountryData.Add(deviceCountryData);
+							deviceCountryData.Supported = countryParameter.Supported;
+							deviceCountryData.CountryCode = countryParameter.CountryCode;
+							masterDevice.CountryData.Add(deviceCountryData);
 						}
 
-						Data.Add(deviceCode, patientDevice);
+						Data.Add(deviceCode, masterDevice);
 					}
 				}
 

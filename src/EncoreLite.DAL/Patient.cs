@@ -413,29 +413,29 @@ namespace EncoreLite.DAL
 			DeviceSerialNumberUsageTracking deviceSerialNumberUsageTracking = DeviceSerialNumberUsageTracking.Factory();
 
 			// Filter the list of connecting Patients and Devices
-            var ql = from item in deviceSerialNumberUsageTracking where item.Exists(i => i.PatientGUID == Data.Guid) select item;
+            var trackingLists = from item in deviceSerialNumberUsageTracking where item.Exists(i => i.PatientGUID == Data.Guid) select item;
             var collector = new List<DeviceSerialNumberUsageTrackingData>();
-            foreach (List<DeviceSerialNumberUsageTrackingData> p in ql)
+            foreach (List<DeviceSerialNumberUsageTrackingData> trackingList in trackingLists)
             {
-                var queris = from fl in p
-                     where fl.PatientGUID == Data.Guid
-                     select fl;               
+                var patientTracking = from tracking in trackingList
+                     where tracking.PatientGUID == Data.Guid
+                     select tracking;               
                 
-                collector.AddRange(queris);
+                collector.AddRange(patientTracking);
             }
 
 
             if (collector != null && collector.Count > 0)
 			{
-                var patientQuery = from fl in collector
-                                   orderby fl.IssuedDate descending
-                                   select fl;
+                var trackingByIssuedDate = from tracking in collector
+                                   orderby tracking.IssuedDate descending
+                                   select tracking;
 
-                var patient = patientQuery.FirstOrDefault();
+                var lastTracking = trackingByIssuedDate.FirstOrDefault();
 
-                if (patient != null)
+                if (lastTracking != null)
 				{
-					snResult = patient.SerialNumber;
+					snResult = lastTracking.SerialNumber;
 				}
 			}
 

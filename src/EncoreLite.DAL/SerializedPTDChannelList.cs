@@ -35,11 +35,11 @@ namespace EncoreLite.DAL
             var guidsToRemove = new List<Guid>();
             foreach (var item in Data.Channels)
             {
-                var path = new SerializedPTDChannel(DataPath, item.Key);
-                if (path.FileExists)
+                var channelFile = new SerializedPTDChannel(DataPath, item.Key);
+                if (channelFile.FileExists)
                 {
-                    path.Load();
-                    PTDChannels.Add(item.Value, path.ChannelList);
+                    channelFile.Load();
+                    PTDChannels.Add(item.Value, channelFile.ChannelList);
                 }
                 else
                 {

@@ -85,15 +85,15 @@ namespace EncoreLite.DAL
 
     public void Sort()
     {
-      var sortedNameDictionary = Data
+      var sortedAccessoryDictionary = Data
         .OrderBy(item => item.Value.SortOrder)
         .ToDictionary(kp => kp.Key, kp => kp.Value);
 
       Data.Clear();
 
-      foreach (var sortedName in sortedNameDictionary)
+      foreach (var accessory in sortedAccessoryDictionary)
       {
-        Data.Add(sortedName.Key, sortedName.Value);
+        Data.Add(accessory.Key, accessory.Value);
       }
     }
 

@@ -54,7 +54,7 @@ namespace EncoreLite.DAL
 
         while (masterEnumerator.MoveNext())
         {
-          var deviceGuid = GetDeviceCodeByDeviceCode(masterEnumerator.Current.DeviceCode);
+          var deviceGuid = GetDeviceGuidByDeviceCode(masterEnumerator.Current.DeviceCode);
 
           string translatedDescription;
           translations.TryGetValue(masterEnumerator.Current.DeviceCode, out translatedDescription);
@@ -181,7 +181,7 @@ namespace EncoreLite.DAL
       }
     }
 
-    private Guid GetDeviceCodeByDeviceCode(string deviceCode)
+    private Guid GetDeviceGuidByDeviceCode(string deviceCode)
     {
       var deviceGuid = Guid.Empty;
 

@@ -171,12 +171,12 @@ namespace EncoreLite.DAL
 
             // Get language
             CultureInfo currentCulture = CultureInfo.CurrentUICulture;
-            string ci = "en"; // Have to have a default value.
+            string language = "en"; // Have to have a default value.
             if (currentCulture.Name.StartsWith("zh", StringComparison.InvariantCultureIgnoreCase))
             {
                 if (currentCulture.Name == "zh-CN" || currentCulture.Name == "zh-CHS" || currentCulture.Name == "zh-SG")
                 {
-                    ci = currentCulture.Name.Substring(0, 2).ToLower();
+                    language = currentCulture.Name.Substring(0, 2).ToLower();
                 }
                 // If currentCulture.Name is "zh-TW" or "zh-CHT" or "zh-HK" or "zh-MO", uses "en" instead of "zh-CHT",
                 // regardless of Server Archive.
@@ -186,63 +186,63 @@ namespace EncoreLite.DAL
                 // Handles all the no-XX language causes.
                 if (currentCulture.Name.ToLower() == "nn-no" || currentCulture.Name.ToLower() == "nb-no")
                 {
-                    ci = "nb";
+                    language = "nb";
                 }
                 else
                 {
-                    ci = "en";
+                    language = "en";
                 }
             }
             else if (currentCulture.Name.Length >= 2)
             {
-                ci = currentCulture.Name.Substring(0, 2).ToLower();
+                language = currentCulture.Name.Substring(0, 2).ToLower();
             }
 
             var doc = LoadEquipmentMasterXML();
 
 
-            foreach (var accessory in doc.Elements())
+            foreach (var equipment in doc.Elements())
             {
-                Guid g = Guid.Empty;
-                string d = string.Empty;
-                string t = string.Empty;
+                Guid equipmentGuid = Guid.Empty;
+                string description = string.Empty;
+                string englishDescription = string.Empty;
                 string type = string.Empty;
 
-                foreach (var attr in accessory.Attributes())
+                foreach (var attr in equipment.Attributes())
                 {
                     switch (attr.Name.ToString())
                     {
                         case "Guid":
-                            g = new Guid(attr.Value);
+                            equipmentGuid = new Guid(attr.Value);
                             break;
                         case "Type":
                             type = attr.Value;
                             break;
                         default:
                             {
-                                if (ci == attr.Name.ToString().ToLower())
-                                    d = attr.Value;
+                                if (language == attr.Name.ToString().ToLower())
+                                    description = attr.Value;
                                 if ("en" == attr.Name.ToString().ToLower())
-                                    t = attr.Value;
+                                    englishDescription = attr.Value;
                             }
                             break;
                     }
                 }
                 // if there's nothing for the current language, just use the English value
-                if (d.Length == 0)
-                    d = t;
+                if (description.Length == 0)
+                    description = englishDescription;
 
                 switch (type)
                 {
                     case "Mask":
-                        _maskMasterList.Add(g, d);
+                        _maskMasterList.Add(equipmentGuid, description);
                         break;
                     case "Humidifier":
-                        _humidifierMasterList.Add(g, d);
+                        _humidifierMasterList.Add(equipmentGuid, description);
                         break;
                     default:
                         if (type == "Accessory")
-                            _accessoryMasterList.Add(g, d);
+                            _accessoryMasterList.Add(equipmentGuid, description);
                         else
                             continue;
                         break;
@@ -253,29 +253,29 @@ namespace EncoreLite.DAL
         // This method reads the contents of the master list file
         private static XElement LoadEquipmentMasterXML()
         {
-            string accessoryMaster = EquipmentMasterDataAccess.GetEquipmentMaster();
+            string equipmentMaster = EquipmentMasterDataAccess.GetEquipmentMaster();
 
             Decryptor dec = new Decryptor(EncryptionAlgorithm.TripleDES);
             dec.IV = s_IV;
             
-            byte[] encryptedAccessoryMaster = Convert.FromBase64String(accessoryMaster);
-            if (encryptedAccessoryMaster.Length == 0)
+            byte[] encryptedEquipmentMaster = Convert.FromBase64String(equipmentMaster);
+            if (encryptedEquipmentMaster.Length == 0)
             {
                 throw new EncoreNetException("Unable to locate equipment master list XML", System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType);
             }
-            byte[] accessoryMasterContent = dec.Decrypt(encryptedAccessoryMaster, s_key);
+            byte[] equipmentMasterContent = dec.Decrypt(encryptedEquipmentMaster, s_key);
 
 
-            string accessoryMasterString = Encoding.UTF8.GetString(accessoryMasterContent);
-            if (accessoryMasterString.Length == 0)
+            string equipmentMasterString = Encoding.UTF8.GetString(equipmentMasterContent);
+            if (equipmentMasterString.Length == 0)
             {
                 throw new EncoreNetException("Unable to locate equipment master list XML", System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType);
             }
 
             // read XSD
-            string accessoryMasterSchema = EquipmentMasterDataAccess.GetSchema();
+            string equipmentMasterSchema = EquipmentMasterDataAccess.GetSchema();
 
-            byte[] encryptedSchema = Convert.FromBase64String(accessoryMasterSchema);
+            byte[] encryptedSchema = Convert.FromBase64String(equipmentMasterSchema);
             byte[] schemaContent = dec.Decrypt(encryptedSchema, s_key);
             string schema = Encoding.UTF8.GetString(schemaContent);
 
@@ -285,7 +285,7 @@ namespace EncoreLite.DAL
                 throw new EncoreNetException("Unable to locate equipment master list XSD", System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType);
             }
 
-            ValidationResults results = XmlSchemaValidator.ValidateXml(accessoryMasterString, schema);
+            ValidationResults results = XmlSchemaValidator.ValidateXml(equipmentMasterString, schema);
             if (!results.IsValid)
             {
                 throw new EncoreNetException("Schema validation failed for equipment master list XML with " +
@@ -293,7 +293,7 @@ namespace EncoreLite.DAL
                     System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType);
             }
 
-            XElement xe = XElement.Parse(accessoryMasterString);
+            XElement xe = XElement.Parse(equipmentMasterString);
             return xe;
         }
     }

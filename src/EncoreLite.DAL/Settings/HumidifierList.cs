@@ -133,14 +133,14 @@ namespace EncoreLite.DAL
         /// </summary>
         public void Sort()
         {
-            Dictionary<Guid, HumidifierData> orderedByDate = Data.OrderBy(item => item.Value.SortOrder).
+            Dictionary<Guid, HumidifierData> orderedBySortOrder = Data.OrderBy(item => item.Value.SortOrder).
                                                            ToDictionary(kp => kp.Key, kp => kp.Value); 
 
             // Clear the stored data.
             Data.Clear();
 
             // Add the ordered data.
-            foreach (var item in orderedByDate)
+            foreach (var item in orderedBySortOrder)
             {
                 Data.Add(item.Key, item.Value);
             }

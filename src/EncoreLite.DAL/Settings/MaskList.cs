@@ -125,14 +125,14 @@ namespace EncoreLite.DAL
         /// </summary>
         public void Sort()
         {
-            Dictionary<Guid, MaskData> orderedByDate = Data.OrderBy(item => item.Value.Description).
+            Dictionary<Guid, MaskData> orderedByDescription = Data.OrderBy(item => item.Value.Description).
                                                            ToDictionary(kp => kp.Key, kp => kp.Value); 
 
             // Clear the stored data.
             Data.Clear();
 
             // Add the ordered data.
-            foreach (var item in orderedByDate)
+            foreach (var item in orderedByDescription)
             {
                 Data.Add(item.Key, item.Value);
             }
