@@ -8,7 +8,7 @@ using Encore.Logger;
 
 namespace EncoreLite.DAL
 {
-    /// <summary>2.11
+    /// <summary>
     /// This class is inherited and extended from DALBase.  It is the 
     /// architecture class that implements the data abstraction layer
     /// <para>
@@ -29,7 +29,7 @@ namespace EncoreLite.DAL
 
         #region Private constructor
 
-        /// <summary>2.11
+        /// <summary>
         /// Initializes the physician list @ DataFolderPath and physicianlist.bin physician list file
         /// </summary>
         private PhysicianList()
@@ -75,7 +75,7 @@ namespace EncoreLite.DAL
 
         #region Public methods
 
-        /// <summary>2.11
+        /// <summary>
         /// Add physician - adds a new physician to the physician list.
         /// </summary>
         /// <param name="physician">PhysicianData object that contains the physician details that needs to be added to the physician list</param>
@@ -103,7 +103,7 @@ namespace EncoreLite.DAL
             Save();
         }
 
-        /// <summary>2.11
+        /// <summary>
         /// Delete physician - deletes a physician from the physician list.
         /// </summary>
         /// <param name="physicianGuid">guid for the physician that needs to be removed from the list</param>
@@ -139,7 +139,7 @@ namespace EncoreLite.DAL
             }
         }
 
-        /// <summary>2.11
+        /// <summary>
         /// Read physician for a physician guid provided - Returns PhysicianData containing the physcian's data for the physcian guid provided as input.
         /// </summary>
         /// <param name="physicianGuid">guid for the physician whose physician data needs to be retrieved.</param>
@@ -151,7 +151,7 @@ namespace EncoreLite.DAL
             return physician;
         }
 
-        /// <summary>2.11
+        /// <summary>
         /// Returns physician for the first name provided
         /// </summary>
         /// <param name="firstName">Physician's first name</param>

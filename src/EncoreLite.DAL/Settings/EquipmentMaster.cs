@@ -20,7 +20,6 @@ using EncoreLite.DataContainers.ListManagement;
 namespace EncoreLite.DAL
 {
     /// <summary>
-    /// New for SP#2
     /// This static class looks like UpdateMasterEquipmentLists in the server archive.
     /// Depending upon the current UI culture info, it finds the right translation for equipment in the master list, and if it
     /// finds a new translated item, it adds the item to the server equipment list.
