@@ -705,16 +705,12 @@ namespace EncoreLite.DAL
 
         public static IList<DALFeature> GetFeatureSets()
         {
-            IList<DALFeature> features = new List<DALFeature>();
-
-            return features;
+            return new List<DALFeature>();
         }
 
         public static IList<string> CustomMessagesNotSupportedCountries()
         {
-            IList<string> CustomMessagesNotSupportedCountries = new List<string>() { "CHN", "MAC", "HKG", "JPN" };
-
-            return CustomMessagesNotSupportedCountries;
+            return new List<string>() { "CHN", "MAC", "HKG", "JPN" };
         }
 
         public static Dictionary<string, DeviceFeatureInfo> GetDeviceFeatureSupport()

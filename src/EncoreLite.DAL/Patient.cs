@@ -532,7 +532,7 @@ namespace EncoreLite.DAL
 					}
 					catch (Exception ex)
 					{
-						Log.LogError(string.Format(CultureInfo.CurrentCulture, "An error occurred while scanning interaction folder {0}", directory.ToString()), ex, MethodBase.GetCurrentMethod().DeclaringType);
+						Log.LogError(string.Format(CultureInfo.CurrentCulture, "An error occurred while scanning interaction folder {0}", directory), ex, MethodBase.GetCurrentMethod().DeclaringType);
 					}
 				}
 

@@ -212,7 +212,7 @@ namespace EncoreLite.DAL
 					}
 					catch (Exception ex)
 					{
-						Log.LogError(string.Format("An error occurred while scanning patient folder {0}", directory.ToString()), ex, MethodBase.GetCurrentMethod().DeclaringType);
+						Log.LogError(string.Format("An error occurred while scanning patient folder {0}", directory), ex, MethodBase.GetCurrentMethod().DeclaringType);
 					}
 				}
 			}

@@ -292,8 +292,7 @@ namespace EncoreLite.DAL
                     System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType);
             }
 
-            XElement xe = XElement.Parse(equipmentMasterString);
-            return xe;
+            return XElement.Parse(equipmentMasterString);
         }
     }
 }

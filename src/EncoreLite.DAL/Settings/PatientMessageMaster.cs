@@ -159,9 +159,7 @@ namespace EncoreLite.DAL
                                                        MethodBase.GetCurrentMethod().DeclaringType);
             }
 
-            var xmlDesc = XElement.Parse(decryptedXmlDescription);
-
-            return xmlDesc;
+            return XElement.Parse(decryptedXmlDescription);
         }
 
         public static string GetPatientMessageMaster()
